@@ -54,9 +54,9 @@ public static class Program
         {
             Engine.Run(number);
         }
-        else if (words[0] == "volume" && isNumber && Find<Slider>("Volume") != null)
+        else if (words[0] == "volume" && isNumber && Find<Slider>("Volume") is Slider volume)
         {
-            Find<Slider>("Volume").value = number;
+            volume.value = number;
         }
         else
         {
@@ -199,12 +199,12 @@ public static class Program
     {
         for (int i = 0; i < fields.Length; i += 2)
         {
-            Type type = target.GetType();
-            while (type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            FieldInfo field = null;
+            for (Type type = target.GetType(); field == null; type = type.BaseType)
             {
-                type = type.BaseType;
+                field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             }
-            type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, fields[i + 1]);
+            field.SetValue(target, fields[i + 1]);
         }
         return target;
     }
