@@ -172,12 +172,12 @@ public class GameTests
         GameManager game = GameManager.Instance;
         game.UpdateLives();
         game.UpdateLives();
-        foreach (string expected in new[] { "4,000,000 (red)", "5,000,000 (yellow)", "9,000,000 (yellow)", "10,000,000 (green)" })
+        foreach ((bool crossbar, string expected) in new[] { (true, "4,000,000 (red)"), (false, "5,000,000 (yellow)"), (true, "9,000,000 (yellow)"), (false, "10,000,000 (green)") })
         {
             for (int hit = 0; hit < 2; hit++)
             {
                 game.UpdateLives();
-                if (expected.StartsWith("4") || expected.StartsWith("9"))
+                if (crossbar)
                 {
                     game.HitCrossbar();
                 }
